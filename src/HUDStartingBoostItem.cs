@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class HUDStartingBoostItem : HUDConsumableItem {
+	public int startingBoostLevel;
+
+	protected override void Update() {
+		if(GameManager.isPaused()) 
+			return;
+		
+		if(itemData != null && itemData.count == 0)
+			return;
+		
+		// Each boost answers only its own key, F2 to F4 for levels 1 to 3. These keys call
+		// ItemEffect directly, skipping count, save and buy prompt. Other levels have no key.
+		if(startingBoostLevel == 1 && Input.GetKeyDown(KeyCode.F2))
+			ItemEffect();
+		else if(startingBoostLevel == 2 && Input.GetKeyDown(KeyCode.F3))
+			ItemEffect();
+		else if(startingBoostLevel == 3 && Input.GetKeyDown(KeyCode.F4))
+			ItemEffect();
+	}
+	
+	public override void ItemEffect () {
+		HUDConsumableItensControl.Instance.UseItem(this, new object[] { startingBoostLevel });
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MakePersistent : MonoBehaviour 
+{
+    void Awake () 
+    {
+        // Runs in Awake so the object survives the first scene load as well.
+        DontDestroyOnLoad (this.gameObject);
+	}
+
+}
