@@ -54,6 +54,7 @@ public abstract class HUDConsumableItem : MonoBehaviour {
 	protected virtual void Update() {
 		if(GameManager.isPaused()) 
 			return;
+		Move();
 	}
 	
 	public void ShowNum() {

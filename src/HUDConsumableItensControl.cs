@@ -118,15 +118,19 @@ public class HUDConsumableItensControl : MonoBehaviour {
 			switch(data.group) {
 			case ItemData.ItemGroup.ExtraLife:
 				extraLife.itemData = data;
+				TestBoughtItem(extraLife, data.count);
 				break;
 			case ItemData.ItemGroup.Boost1:
 				startingBoost1.itemData = data;
+				TestBoughtItem(startingBoost1, data.count);
 				break;
 			case ItemData.ItemGroup.Boost2:
 				startingBoost2.itemData = data;
+				TestBoughtItem(startingBoost2, data.count);
 				break;
 			case ItemData.ItemGroup.Boost3:
 				startingBoost3.itemData = data;
+				TestBoughtItem(startingBoost3, data.count);
 				break;
 			case ItemData.ItemGroup.Fairy:
 				fairyItem = data;

@@ -4,6 +4,7 @@ public class HUDExtraLifeItem : HUDConsumableItem {
 	public int newLife;
 	
 	protected override void Update() {
+		base.Update();
 		if(GameManager.isPaused())
 			return;
 		

@@ -4,6 +4,7 @@ public class HUDStartingBoostItem : HUDConsumableItem {
 	public int startingBoostLevel;
 
 	protected override void Update() {
+		base.Update();
 		if(GameManager.isPaused()) 
 			return;
 		

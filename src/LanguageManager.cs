@@ -135,7 +135,9 @@ public class LanguageManager : MonoBehaviour {
 		if (Instance == null)
 			return null;
 
-		return Instance.myRegion.dicFonts[material];
+		RegionFont font;
+		Instance.myRegion.dicFonts.TryGetValue(material, out font);
+		return font;
 	}
 	
 	public static string GetRegionName() {

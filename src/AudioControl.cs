@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Game sounds: clips indexed by Sound, played on this object's AudioSource.
+/// </summary>
+public class AudioControl : MonoBehaviour {
+	public enum Sound {Crystal, SteppedEnemy, ColideEnemy, PowerUp}
+
+	public AudioClip[] clips;
+
+	static AudioControl instance;
+
+	void Awake () {
+		instance = this;
+	}
+
+	/// <summary>
+	/// Does nothing if no AudioControl exists.
+	/// </summary>
+	public static void Play (Sound sound) {
+		if(instance)
+			instance.audio.PlayOneShot(instance.clips[(int)sound]);
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ConsumableItemData : ItemData
+{
+	public int count;
+}
