@@ -51,9 +51,14 @@ public static class Scenes {
 		}
 	}
 
+	static GameObject Off(GameObject go) {
+		built.Remove(go);
+		return go;
+	}
+
 	/// <summary>Takes a built object out of the scene as a live prefab.</summary>
 	static GameObject Prefab(GameObject go) {
-		built.Remove(go);
+		Off(go);
 		Host.Prefab(go).SetActiveRecursively(true);
 		return go;
 	}
@@ -90,8 +95,9 @@ public static class Scenes {
 		slot.description.AddComponent<LanguageFontAdjust>();
 		slot.icon = New("Icon", go);
 		slot.icon.AddComponent<MeshRenderer>();
-		slot.icon.AddComponent<Checkbox>().checkMark = New("Check", slot.icon);
-		slot.coins = New("Coins", go);
+		// The check mark and the coins show only once a mission is completed.
+		slot.icon.AddComponent<Checkbox>().checkMark = Off(New("Check", slot.icon));
+		slot.coins = Off(New("Coins", go));
 		return slot;
 	}
 

@@ -153,6 +153,8 @@ namespace UnityEngine
 		}
 		internal static IEnumerable<Collider> Colliders() { return objects.Where(g => g.Live).SelectMany(g => g.comps).OfType<Collider>().Where(c => c.enabled); }
 		static bool Ok(Collider c) { return c.enabled && c.Live; }
+		/// <summary>Trigger messages need a moving body on one side: here the hero's CharacterController (or its children).</summary>
+		static bool Body(Collider c) { for (var t = c.transform; t; t = t.parent) if (t.GetComponent<CharacterController>()) return true; return false; }
 		static void Triggers()
 		{
 			var cs = Colliders().ToList();
@@ -160,7 +162,7 @@ namespace UnityEngine
 			var now = new List<(Collider, Collider)>();
 			for (int i = 0; i < cs.Count; i++)
 				for (int j = i + 1; j < cs.Count; j++)
-					if ((cs[i].isTrigger || cs[j].isTrigger) && cs[i].go != cs[j].go && Overlap(bs[i], bs[j])) now.Add((cs[i], cs[j]));
+					if ((cs[i].isTrigger || cs[j].isTrigger) && cs[i].go != cs[j].go && (Body(cs[i]) || Body(cs[j])) && Overlap(bs[i], bs[j])) now.Add((cs[i], cs[j]));
 			var was = pairs;
 			pairs = new HashSet<(Collider, Collider)>(now);
 			foreach (var p in now) Fire(p, was.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
