@@ -10,9 +10,7 @@ public class BuyTests : SceneTest {
 	[Fact]
 	public void Job09_Invincibility() {
 		PlayerPrefs.SetInt("BirdCount", 0);
-		Profile.RunTutorial = false;
-		Game();
-		Play(0.1f, KeyCode.KeypadEnter);
+		StartRun();
 		Buy b = Buy.instance;
 		b.Wudi();
 		Assert.True(Character.Instance.CometMode);
@@ -38,9 +36,7 @@ public class BuyTests : SceneTest {
 
 	[Fact]
 	public void Job09_ShopPanel() {
-		Profile.RunTutorial = false;
-		Game();
-		Play(0.1f, KeyCode.KeypadEnter);
+		StartRun();
 		Buy b = Buy.instance;
 		b.OpenGiftPanelInGame();
 		Assert.True(b.gift.active && GameManager.isPaused());

@@ -9,9 +9,7 @@ public class EffectTests : SceneTest {
 
 	[Fact]
 	public void Job18_VisualEffects() {
-		Profile.RunTutorial = false;
-		Game();
-		Play(0.02f, KeyCode.Space);
+		StartRun();
 		Material hero = Character.Instance.meshs.running.renderer.material;
 		GameManager.CharacterHit(null);
 		Play(0.4f);

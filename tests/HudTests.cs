@@ -3,13 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public class HudTests : SceneTest {
-	/// <summary>Loads the game scene and leaves the mission briefing as the player does.</summary>
-	static void Run() {
-		Profile.RunTutorial = false;
-		Game();
-		Play(0.1f, KeyCode.KeypadEnter);
-	}
-
 	static bool On(UIButton b) {
 		return b.collider.enabled;
 	}
@@ -47,7 +40,7 @@ public class HudTests : SceneTest {
 
 	[Fact]
 	public void Job03_HudButtonsAndKeys() {
-		Run();
+		StartRun();
 		Play(0.5f);
 		List<string> log = new List<string>();
 		HUD.OnMoveButtonAction += p => log.Add("m" + p);
@@ -67,7 +60,7 @@ public class HudTests : SceneTest {
 
 	[Fact]
 	public void HudBlocks() {
-		Run();
+		StartRun();
 		List<string> log = new List<string>();
 		HUD.OnMoveButtonAction += p => log.Add("m" + p);
 		HUD.OnAttackButtonAction += p => log.Add("a" + p);
@@ -87,7 +80,7 @@ public class HudTests : SceneTest {
 
 	[Fact]
 	public void Job04_PauseMenu() {
-		Run();
+		StartRun();
 		PauseControl p = Scenes.Pause;
 		Play(0.1f, KeyCode.Escape);
 		Assert.True(GameManager.isPaused());
@@ -119,7 +112,7 @@ public class HudTests : SceneTest {
 
 	[Fact]
 	public void ForcedAndPlainPause() {
-		Run();
+		StartRun();
 		GameManager.ForcePause(true);
 		Play(0.1f, KeyCode.Escape);
 		Play(0.1f, KeyCode.Escape);
@@ -135,7 +128,7 @@ public class HudTests : SceneTest {
 
 	[Fact]
 	public void Job05_HelpOverlay() {
-		Run();
+		StartRun();
 		HelpPopupControl h = Scenes.Help;
 		Transform fly = h.transform.FindChild("flyHelp"), terrain = h.transform.FindChild("terrainHelp");
 		Play(0.1f, KeyCode.Escape);
@@ -158,7 +151,7 @@ public class HudTests : SceneTest {
 
 	[Fact]
 	public void Job06_ConsumableItems() {
-		Run();
+		StartRun();
 		Play(1);
 		Assert.True(Shown(Items.extraLife) && Shown(Items.startingBoost1));
 		LifeManager.Instance.lives = 2;
@@ -185,7 +178,7 @@ public class HudTests : SceneTest {
 	public void BuyPromptIndexPerItem() {
 		foreach(string g in new[] { "ExtraLife", "Boost1", "Boost2", "Boost3" })
 			PlayerPrefs.SetInt(g + "Count", 0);
-		Run();
+		StartRun();
 		Buy.index = 0;
 		HUDConsumableItem[] items = { Items.startingBoost1, Items.extraLife, Items.startingBoost3, Items.startingBoost2 };
 		string[] icons = { "ConsumableBoost1", "ConsumableLife", "ConsumableBoost3", "ConsumableBoost2" };
@@ -201,7 +194,7 @@ public class HudTests : SceneTest {
 
 	[Fact]
 	public void ExtraLifeAtFullLives() {
-		Run();
+		StartRun();
 		Play(0.1f, KeyCode.F1);
 		Assert.Equal(3, LifeManager.Instance.lives);
 		Assert.Equal(1, InventoryDispatcher.ConsumableByType(ItemData.ItemGroup.ExtraLife).count);

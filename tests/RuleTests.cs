@@ -75,9 +75,7 @@ public class RuleTests : SceneTest {
 
 	[Fact]
 	public void Job27_InitialPlatformPickups() {
-		Profile.RunTutorial = false;
-		Game();
-		Play(0.02f, KeyCode.Space);
+		StartRun();
 		GameObject start = Scenes.New("Start", null);
 		start.transform.position = new Vector3(100, 0, 0);
 		start.AddComponent<MeshRenderer>();

@@ -4,12 +4,7 @@ using Xunit;
 public class RunTests : SceneTest {
 	static Character Run(int extension = 0) {
 		PlayerPrefs.SetInt("ExtensionEquipped", extension);
-		// Statics that the engine reset leaves as the last test had them.
-		ExtensionEffect.visible = false;
-		AvatarChangesManager.EnableContinue(false);
-		Profile.RunTutorial = false;
-		Game();
-		Play(0.1f, KeyCode.KeypadEnter);
+		StartRun();
 		return Character.Instance;
 	}
 

@@ -17,7 +17,10 @@ public abstract class SceneTest : IDisposable {
 		foreach(FieldInfo f in typeof(Character).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
 			if(typeof(Delegate).IsAssignableFrom(f.FieldType))
 				f.SetValue(null, null);
+		// Statics that the engine's reset leaves as the last test had them.
 		Profile.lastSaveTime = 0;
+		ExtensionEffect.visible = false;
+		AvatarChangesManager.EnableContinue(false);
 		Scenes.Register();
 	}
 
@@ -25,6 +28,13 @@ public abstract class SceneTest : IDisposable {
 	protected static void Game() {
 		Application.LoadLevel("GameScene");
 		Host.Frame(0.02f);
+	}
+
+	/// <summary>Loads the game scene with the tutorial off and leaves the mission briefing as the player does.</summary>
+	protected static void StartRun() {
+		Profile.RunTutorial = false;
+		Game();
+		Play(0.1f, KeyCode.KeypadEnter);
 	}
 
 	/// <summary>Plays seconds of 0.02 s frames, holding key for the first one.</summary>
