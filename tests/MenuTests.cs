@@ -191,7 +191,7 @@ public class MenuTests : SceneTest {
 		Play(0.02f);
 
 		UIMission[] slots = System.Array.ConvertAll(manager.scrollList.sceneItems, s => s.GetComponent<UIMission>());
-		Is("3 Run 500 m True False True", manager.scrollList.Count, slots[0].title.GetComponent<SpriteText>().Text, Mark(slots[0]), Mark(slots[1]), Mark(slots[2]));
+		Is("3 Run 500 m True False True", manager.scrollList.sceneItems.Length, slots[0].title.GetComponent<SpriteText>().Text, Mark(slots[0]), Mark(slots[1]), Mark(slots[2]));
 	}
 
 	[Fact]

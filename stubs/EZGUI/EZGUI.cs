@@ -9,7 +9,6 @@ public delegate void EZInputDelegate(ref POINTER_INFO ptr);
 public struct POINTER_INFO {
 	public enum INPUT_EVENT { NO_CHANGE, PRESS, RELEASE, TAP, MOVE, MOVE_OFF, RELEASE_OFF, DRAG }
 	public INPUT_EVENT evt;
-	public Vector3 devicePos;
 }
 
 public class SpriteRoot : MonoBehaviour {
@@ -153,27 +152,20 @@ public class UIScrollList : MonoBehaviour {
 	public GameObject[] sceneItems = new GameObject[0];
 	public bool touchScroll = true;
 	public float dragThreshold = 8;
-	List<GameObject> items = new List<GameObject>();
+	UIListItem selected;
 
-	public UIListItem SelectedItem { get; private set; }
-	public int Count { get { return items.Count; } }
-
+	/// <summary>The scene items become the list's children.</summary>
 	void Start () {
-		foreach (GameObject go in sceneItems) AddItem(go);
-	}
-
-	public void AddItem (GameObject go) {
-		go.transform.parent = transform;
-		items.Add(go);
+		foreach (GameObject go in sceneItems) go.transform.parent = transform;
 	}
 
 	public void DidSelect (UIListItem item) {
-		if (SelectedItem) SelectedItem.SetControlState(UIButton.CONTROL_STATE.NORMAL);
-		SelectedItem = item;
+		if (selected) selected.SetControlState(UIButton.CONTROL_STATE.NORMAL);
+		selected = item;
 		item.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
 	}
 
 	public void PointerReleased () {
-		if (SelectedItem) SelectedItem.SetControlState(UIButton.CONTROL_STATE.NORMAL);
+		if (selected) selected.SetControlState(UIButton.CONTROL_STATE.NORMAL);
 	}
 }

@@ -45,11 +45,11 @@ namespace UnityEngine
 				else if (i.frame < frame && Time.time >= i.at && invokes.Contains(i)) { if (i.rate >= 0) i.at += i.rate; else invokes.Remove(i); Call(i.m, i.n); }
 			}
 			foreach (var t in timed.ToArray()) if (Time.time >= t.Value) { timed.Remove(t); Kill(t.Key); }
-			Input.down.Clear(); Input.up.Clear();
+			Input.down.Clear();
 			for (int b = 0; b < 3; b++) Input.md[b] = Input.mu[b] = false;
 		}
 		public static void Press(KeyCode k) { if (Input.held.Add(k)) Input.down.Add(k); }
-		public static void Release(KeyCode k) { if (Input.held.Remove(k)) Input.up.Add(k); }
+		public static void Release(KeyCode k) { Input.held.Remove(k); }
 		public static void MouseButton(int button, bool down)
 		{
 			if (Input.mb[button] != down) { if (down) Input.md[button] = true; else Input.mu[button] = true; }
@@ -72,7 +72,7 @@ namespace UnityEngine
 			objects.Clear(); prefabs.Clear(); cos.Clear(); invokes.Clear(); timed.Clear(); loads.Clear(); scenes.Clear(); pairs.Clear(); Logs.Clear();
 			frame = 0;
 			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0; Time.timeScale = 1;
-			Input.held.Clear(); Input.down.Clear(); Input.up.Clear(); Input.mb = new bool[3]; Input.md = new bool[3]; Input.mu = new bool[3];
+			Input.held.Clear(); Input.down.Clear(); Input.mb = new bool[3]; Input.md = new bool[3]; Input.mu = new bool[3];
 			Input.mousePosition = Vector3.zero; Input.deviceOrientation = DeviceOrientation.Unknown;
 			Screen.width = 960; Screen.height = 640; Screen.orientation = ScreenOrientation.LandscapeLeft;
 			Application.platform = RuntimePlatform.LinuxPlayer; Application.systemLanguage = SystemLanguage.English; Application.targetFrameRate = -1;

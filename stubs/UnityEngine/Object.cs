@@ -58,7 +58,6 @@ namespace UnityEngine
 		}
 		public Component GetComponent(Type t) { return comps.FirstOrDefault(t.IsInstanceOfType); }
 		public T GetComponent<T>() { return comps.OfType<T>().FirstOrDefault(); }
-		public T[] GetComponents<T>() { return comps.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return Tree().SelectMany(g => g.comps).OfType<T>().ToArray(); }
 		public void SendMessage(string m) { Host.Broadcast(this, m, null, false); }
@@ -84,7 +83,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return go.audio; } }
 		public Component GetComponent(Type t) { return go.GetComponent(t); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 		public void SendMessage(string m) { go.SendMessage(m); }
@@ -101,12 +99,10 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine(IEnumerator e) { return Host.Run(this, e); }
 		public Coroutine StartCoroutine(string m, object v = null) { return Host.Run(this, Host.Call(this, m, v, v != null) as IEnumerator); }
-		public void StopAllCoroutines() { Host.StopCos(this); }
 		public void Invoke(string m, float t) { InvokeRepeating(m, t, -1); }
 		public void InvokeRepeating(string m, float t, float rate) { Host.invokes.Add(new Host.Inv { m = this, n = m, at = Time.time + t, rate = rate, frame = Host.frame }); }
 		public void CancelInvoke() { Host.invokes.RemoveAll(i => i.m == this); }
 		public void CancelInvoke(string m) { Host.invokes.RemoveAll(i => i.m == this && i.n == m); }
-		public bool IsInvoking(string m) { return Host.invokes.Any(i => i.m == this && i.n == m); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -125,8 +121,6 @@ namespace UnityEngine
 			get { return p; }
 			set { Vector3 w = position, s = lossyScale; if (p) p.ch.Remove(this); p = value; if (p) p.ch.Add(this); position = w; ls = p ? Vector3.Div(s, p.lossyScale) : s; }
 		}
-		public int childCount { get { return ch.Count; } }
-		public Transform GetChild(int i) { return ch[i]; }
 		public IEnumerator GetEnumerator() { return ch.ToList().GetEnumerator(); }
 		public Vector3 TransformPoint(Vector3 v) { var w = lp + Vector3.Scale(ls, v); return p ? p.TransformPoint(w) : w; }
 		public Vector3 InverseTransformPoint(Vector3 w) { return Vector3.Div((p ? p.InverseTransformPoint(w) : w) - lp, ls); }

@@ -19,14 +19,12 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		internal static bool[] mb = new bool[3], md = new bool[3], mu = new bool[3];
 		public static Vector3 mousePosition { get; internal set; }
 		public static DeviceOrientation deviceOrientation { get; set; }
 		public static bool GetKey(KeyCode k) { return held.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
-		public static bool GetMouseButton(int b) { return mb[b]; }
 		public static bool GetMouseButtonDown(int b) { return md[b]; }
 		public static bool GetMouseButtonUp(int b) { return mu[b]; }
 	}
