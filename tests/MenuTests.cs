@@ -82,6 +82,8 @@ public class MenuTests : SceneTest {
 		boots.group = ItemData.ItemGroup.Boots;
 		Data<ItemData>(inventory, "FacebookFreeItem", 0);
 		Scenes.Add<Camera>(null, "Camera").transform.position = -10 * Vector3.forward;
+		// Made before the list, so the entries are its scene items when it lays them out.
+		InventoryEquipmentManager manager = Scenes.Add<InventoryEquipmentManager>(null, "Manager");
 		UIScrollList list = Scenes.Add<UIScrollList>(null, "List");
 		list.gameObject.AddComponent<UIScrollListTapCheck>();
 		GameObject p = Scenes.New("Popup", null);
@@ -111,7 +113,7 @@ public class MenuTests : SceneTest {
 		discount.AddComponent<SimpleSprite>();
 		Text(discount, "Percent");
 		Scenes.Add<SimpleSprite>(entry, "Box");
-		Scenes.Add<InventoryEquipmentManager>(null, "Manager").itemPrefab = entry.AddComponent<Item>();
+		manager.itemPrefab = entry.AddComponent<Item>();
 		Host.Prefab(entry).SetActiveRecursively(true);
 
 		GameObject equip = Scenes.New("Equip", null);
@@ -126,9 +128,19 @@ public class MenuTests : SceneTest {
 		return list;
 	}
 
-	static void Tap(int id) {
-		Pointer(InventoryEquipmentManager.GetSellingItem(id).GetComponent<UIListItem>(), E.TAP);
+	/// <summary>A mouse press and release at a point of the plane z = 0, seen by the store's camera 10 units away (60 degrees high).</summary>
+	static void Click(float x, float y) {
+		float unit = Screen.height / 2 / (10 * Mathf.Tan(30 * Mathf.Deg2Rad));
+		Host.MousePosition(new Vector3(Screen.width / 2 + x * unit, Screen.height / 2 + y * unit, 0));
+		Host.MouseButton(0, true);
 		Play(0.02f);
+		Host.MouseButton(0, false);
+		Play(0.02f);
+	}
+
+	/// <summary>A tap on the list entry where the list put it.</summary>
+	static void Tap(int id) {
+		Click(0, InventoryEquipmentManager.GetSellingItem(id).transform.position.y);
 	}
 
 	[Fact]
@@ -143,11 +155,7 @@ public class MenuTests : SceneTest {
 		Is("1 True False", InventoryDispatcher.ConsumableByType(ItemData.ItemGroup.Fairy).count, Profile.ItemFromFacebook, popup.gameObject.active);
 
 		// A tap on the equipment entry.
-		Host.MousePosition(new Vector3(480, 512, 0));
-		Host.MouseButton(0, true);
-		Play(0.02f);
-		Host.MouseButton(0, false);
-		Play(0.02f);
+		Click(0, 3);
 		Assert.Equal(boots, InventoryDispatcher.EquippedEquipment());
 	}
 
@@ -194,18 +202,18 @@ public class MenuTests : SceneTest {
 		Is("3 Run 500 m True False True", manager.scrollList.sceneItems.Length, slots[0].title.GetComponent<SpriteText>().Text, Mark(slots[0]), Mark(slots[1]), Mark(slots[2]));
 	}
 
-	[Fact]
-	public void Job16_StartUpAndSceneFlow() {
-		Application.platform = RuntimePlatform.IPhonePlayer;
+	/// <summary>An intro scene as the game starts, the movie's object made before the persistent one; the menu scene has an exit button.</summary>
+	GameObject exit;
+
+	void Launch(RuntimePlatform platform, AudioClip menu) {
+		Application.platform = platform;
 		Profile.TotalCoins = 99;
-		AudioClip menu = new AudioClip();
-		GameObject exit = null;
 		PlayMovie movie = Scenes.Add<PlayMovie>(null, "Movie");
 		movie.movieName = "intro";
 		movie.sceneToLoad = "StartMenuScene";
 		Scenes.Add<PersistentObject>(null, "Persistent");
 		Scenes.Add<BackgroundMusic>(null, "Music").gameObject.AddComponent<AudioSource>();
-		GameObject kept = Scenes.Add<MakePersistent>(null, "Kept").gameObject;
+		Scenes.Add<MakePersistent>(null, "Kept");
 		Host.Scene("StartMenuScene", () => {
 			exit = Scenes.New("Exit", null);
 			Scenes.Add<MainMenu>(null, "MainMenu").ExitButton = exit.transform;
@@ -213,10 +221,23 @@ public class MenuTests : SceneTest {
 			Scenes.Live();
 		});
 		Scenes.Live();
-		Play(0.02f);
-		Is("intro.m4v True", Handheld.playedMovie, (bool)movie);
-		Play(0.06f);
+		Play(0.04f);
+	}
+
+	[Fact]
+	public void Job16_StartUpAndSceneFlow() {
+		AudioClip menu = new AudioClip();
+		Launch(RuntimePlatform.Android, menu);
 		AudioSource music = BackgroundMusic.Instance.audio;
-		Is("StartMenuScene 36 0 0 60 True True True True False", Application.loadedLevelName, Profile.userId.Length, Profile.TotalCoins, AudioListener.volume, Application.targetFrameRate, (bool)PersistentObject.Instance, (bool)kept, music.clip == menu, music.isPlaying, exit.active);
+		Is("StartMenuScene  36 0 0 60 True True True True True", Application.loadedLevelName, Handheld.playedMovie, Profile.userId.Length, Profile.TotalCoins, AudioListener.volume,
+			Application.targetFrameRate, (bool)PersistentObject.Instance, (bool)Object.FindObjectOfType(typeof(MakePersistent)), music.clip == menu, music.isPlaying, exit.active);
+	}
+
+	[Fact]
+	public void PlayMovie_OnIPhoneMovieFirst() {
+		Launch(RuntimePlatform.IPhonePlayer, null);
+		Is("intro.m4v ", Handheld.playedMovie, Application.loadedLevelName);
+		Play(0.04f);
+		Is("StartMenuScene False", Application.loadedLevelName, exit.active);
 	}
 }

@@ -154,9 +154,15 @@ public class UIScrollList : MonoBehaviour {
 	public float dragThreshold = 8;
 	UIListItem selected;
 
-	/// <summary>The scene items become the list's children.</summary>
+	/// <summary>The scene items become the list's children, laid out one below another from its top, each by its height.</summary>
 	void Start () {
-		foreach (GameObject go in sceneItems) go.transform.parent = transform;
+		float y = 0;
+		foreach (GameObject go in sceneItems) {
+			SpriteRoot sprite = go.GetComponent<SpriteRoot>();
+			go.transform.parent = transform;
+			go.transform.localPosition = new Vector3(0, y, 0);
+			y -= sprite ? sprite.height : 1;
+		}
 	}
 
 	public void DidSelect (UIListItem item) {

@@ -20,6 +20,9 @@ namespace UnityEngine
 		static HashSet<(Collider, Collider)> pairs = new HashSet<(Collider, Collider)>();
 		static Dictionary<(Type, string, int), MethodInfo> cache = new Dictionary<(Type, string, int), MethodInfo>();
 		internal static int frame;
+		/// <summary>True while a frame's scripts run; a level loaded then waits in pending until they are done.</summary>
+		internal static bool inFrame;
+		internal static string pending;
 		/// <summary>Every Debug message and caught script exception, oldest first.</summary>
 		public static List<string> Logs = new List<string>();
 
@@ -30,6 +33,7 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += seconds;
 			foreach (var op in loads.ToArray()) { loads.Remove(op); Application.LoadLevel(op.level); op.isDone = true; }
+			inFrame = true;
 			for (bool more = true; more; )
 			{
 				more = false;
@@ -45,8 +49,10 @@ namespace UnityEngine
 				else if (i.frame < frame && Time.time >= i.at && invokes.Contains(i)) { if (i.rate >= 0) i.at += i.rate; else invokes.Remove(i); Call(i.m, i.n); }
 			}
 			foreach (var t in timed.ToArray()) if (Time.time >= t.Value) { timed.Remove(t); Kill(t.Key); }
+			inFrame = false;
 			Input.down.Clear();
 			for (int b = 0; b < 3; b++) Input.md[b] = Input.mu[b] = false;
+			if (pending != null) { var level = pending; pending = null; Application.LoadLevel(level); }
 		}
 		public static void Press(KeyCode k) { if (Input.held.Add(k)) Input.down.Add(k); }
 		public static void Release(KeyCode k) { Input.held.Remove(k); }
@@ -70,7 +76,7 @@ namespace UnityEngine
 		{
 			foreach (var g in objects.Concat(prefabs)) { g.dead = true; foreach (var c in g.comps) c.dead = true; }
 			objects.Clear(); prefabs.Clear(); cos.Clear(); invokes.Clear(); timed.Clear(); loads.Clear(); scenes.Clear(); pairs.Clear(); Logs.Clear();
-			frame = 0;
+			frame = 0; inFrame = false; pending = null;
 			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0; Time.timeScale = 1;
 			Input.held.Clear(); Input.down.Clear(); Input.mb = new bool[3]; Input.md = new bool[3]; Input.mu = new bool[3];
 			Input.mousePosition = Vector3.zero; Input.deviceOrientation = DeviceOrientation.Unknown;

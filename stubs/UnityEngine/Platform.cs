@@ -45,9 +45,11 @@ namespace UnityEngine
 		static string data = Path.Combine(Path.GetTempPath(), "unity-standin-" + Environment.ProcessId);
 		/// <summary>Folder of the PlayerPrefs file; setting it drops the prefs held in memory (they reload from the new folder).</summary>
 		public static string persistentDataPath { get { return data; } set { data = value; PlayerPrefs.d = null; } }
-		/// <summary>Destroys the scene's objects except those kept by DontDestroyOnLoad, runs the builder registered by Host.Scene, then sends OnLevelWasLoaded.</summary>
+		/// <summary>Destroys the scene's objects except those kept by DontDestroyOnLoad, runs the builder registered by Host.Scene, then sends OnLevelWasLoaded.
+		/// Called by a script, it takes effect once that frame's scripts have run, as Unity's does; called by the host, at once.</summary>
 		public static void LoadLevel(string name)
 		{
+			if (Host.inFrame) { Host.pending = name; return; }
 			foreach (var g in Host.objects.ToArray()) if (!g.transform.p && !g.keep) Object.Destroy(g);
 			loadedLevel = Host.scenes.FindIndex(s => s.Key == name);
 			if (loadedLevel < 0) Debug.LogWarning("Level '" + name + "' has no builder (Host.Scene)");
