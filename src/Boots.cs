@@ -6,9 +6,10 @@ public class Boots : EquipInGame
 	
 	public static event System.Action OnHit;
 	/// <summary>
-	/// The bonus is read from the most recently awakened instance and indexed by its current level.
+	/// The bonus is read from the most recently awakened instance. Its level is 1-based, so level 1
+	/// reads bonusCoins[0].
 	/// </summary>
-	public static int BonusCoins { get { return instance.bonusCoins[instance.level];  } }
+	public static int BonusCoins { get { return instance.bonusCoins[instance.level - 1];  } }
 
 
 	public int[] bonusCoins;

@@ -56,7 +56,8 @@ public class FlapsTutorialTrigger : TutorialTrigger {
 
         TutorialInfo.Instance.DisableWhenHide();
         
-        // Ending this step ends the whole tutorial.
+        // Ending this step ends the whole tutorial, leaving the HUD events unblocked.
+        HUD.Instance.UnblockEvents();
         Profile.RunTutorial = false;
      }
 }

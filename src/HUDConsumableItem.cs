@@ -113,12 +113,14 @@ public abstract class HUDConsumableItem : MonoBehaviour {
 		
 		if (itemData.group == ItemData.ItemGroup.ExtraLife)
 		{
-			// An extra life is only taken while lives are below 3, but ItemEffect still runs
-			// either way.
+			// An extra life is only taken while lives are below 3; at full lives nothing is used.
 			if (LifeManager.Instance.lives < 3)
 				--Amount;
 			else
+			{
 				Debug.Log("life is full!!!!!");
+				return;
+			}
 		}
 		else
 			--Amount;

@@ -11,14 +11,14 @@ public class HUDStartingBoostItem : HUDConsumableItem {
 		if(itemData != null && itemData.count == 0)
 			return;
 		
-		// Each boost answers only its own key, F2 to F4 for levels 1 to 3. These keys call
-		// ItemEffect directly, skipping count, save and buy prompt. Other levels have no key.
+		// Each boost answers only its own key, F2 to F4 for levels 1 to 3. These keys go through
+		// ConsumeItem, so the count, save and buy prompt apply. Other levels have no key.
 		if(startingBoostLevel == 1 && Input.GetKeyDown(KeyCode.F2))
-			ItemEffect();
+			ConsumeItem();
 		else if(startingBoostLevel == 2 && Input.GetKeyDown(KeyCode.F3))
-			ItemEffect();
+			ConsumeItem();
 		else if(startingBoostLevel == 3 && Input.GetKeyDown(KeyCode.F4))
-			ItemEffect();
+			ConsumeItem();
 	}
 	
 	public override void ItemEffect () {

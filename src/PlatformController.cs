@@ -50,22 +50,40 @@ public class PlatformController : MonoBehaviour
 		baseY = next.y;
 	}
 
+	/// <summary>
+	/// Makes every enemy copy that can be live at once (from behindDistance behind the hero to a
+	/// platform past ahead), so equipment that dresses the pool's copies (Boots) reaches every
+	/// enemy of the run.
+	/// </summary>
 	void Start()
 	{
+		float narrowest = float.MaxValue, widest = 0;
+		foreach (GameObject prefab in prefabs) {
+			float width = prefab.GetComponent<Platform>().Width();
+			narrowest = Mathf.Min(narrowest, width);
+			widest = Mathf.Max(widest, width);
+		}
+		GameObject enemy = GetStuff(Environment.Stuff.Enemy);
+		GameObject[] copies = new GameObject[(int)((ahead + behindDistance + widest) / (narrowest + gap)) + 2];
+		for (int i = 0; i < copies.Length; i++)
+			copies[i] = Spawner.Spawn(enemy, enemy.transform.position, enemy.transform.rotation);
+		foreach (GameObject copy in copies)
+			Spawner.Destroy(copy);
 		Update();
 	}
 
 	void Update()
 	{
+		// Enemies left behind go back to the pool before new ones are taken from it.
 		float x = Character.Instance.myTransform.position.x;
-		while (next.x < x + ahead)
-			SpawnPlatform();
-
 		for (int i = enemies.Count - 1; i >= 0; i--)
 			if (enemies[i].transform.position.x < x - behindDistance) {
 				Spawner.Destroy(enemies[i]);
 				enemies.RemoveAt(i);
 			}
+
+		while (next.x < x + ahead)
+			SpawnPlatform();
 	}
 
 	void SpawnPlatform()

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public static class Profile
 {
-	/// <summary>Time.realtimeSinceStartup at the last Save of this session.</summary>
+	/// <summary>Time.time at the last Save of this session, the clock PersistentObject.GetTimeSinceCreation reads.</summary>
 	public static float lastSaveTime;
 
 	public static string userId {
@@ -52,8 +52,8 @@ public static class Profile
 
 	public static void Save()
 	{
-		PlayTime += Time.realtimeSinceStartup - lastSaveTime;
-		lastSaveTime = Time.realtimeSinceStartup;
+		PlayTime += Time.time - lastSaveTime;
+		lastSaveTime = Time.time;
 		if (InventoryDispatcher.Instance)
 			InventoryDispatcher.Instance.Sync(true);
 		PlayerPrefs.Save();

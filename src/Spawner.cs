@@ -39,8 +39,9 @@ public static class Spawner
 		obj.SetActiveRecursively(false);
 	}
 
+	/// <summary>Every copy of the prefab, live or kept in the pool.</summary>
 	public static GameObject[] All(GameObject prefab)
 	{
-		return Copies(prefab).FindAll(c => c.active).ToArray();
+		return Copies(prefab).ToArray();
 	}
 }

@@ -159,14 +159,15 @@ public class HudTests : SceneTest {
 		Assert.Equal(3, LifeManager.Instance.lives);
 		Assert.Equal(0, PlayerPrefs.GetInt("ExtraLifeCount"));
 		Assert.Equal("0", Items.extraLife.GetComponentInChildren<SpriteText>().Text);
-		Play(0.1f, KeyCode.F2);
+		Play(0.1f, KeyCode.F3);
 		Assert.Equal(Character.Mode.StartingBoost, Character.Instance.mode);
-		Assert.Equal(0, AvatarChangesManager.Instance.startingBoost.level);
+		Assert.Equal(1, AvatarChangesManager.Instance.startingBoost.level);
+		Assert.Equal(0, PlayerPrefs.GetInt("Boost2Count"));
 		Play(1);
 		Assert.True(Shown(Items.extraLife));
 		Play(1.5f);
-		Assert.False(Shown(Items.extraLife) || Shown(Items.startingBoost1));
-		Assert.True(Shown(Items.startingBoost2));
+		Assert.False(Shown(Items.extraLife) || Shown(Items.startingBoost2));
+		Assert.True(Shown(Items.startingBoost1));
 		Buy.index = 0;
 		Pointer(Items.extraLife.GetComponentInChildren<UIStateToggleBtn>(), POINTER_INFO.INPUT_EVENT.TAP);
 		Play(0.04f);
@@ -196,6 +197,8 @@ public class HudTests : SceneTest {
 	public void ExtraLifeAtFullLives() {
 		StartRun();
 		Play(0.1f, KeyCode.F1);
+		Play(2);
+		Assert.True(Shown(Items.extraLife));
 		Assert.Equal(3, LifeManager.Instance.lives);
 		Assert.Equal(1, InventoryDispatcher.ConsumableByType(ItemData.ItemGroup.ExtraLife).count);
 		Assert.Equal("1", Items.extraLife.GetComponentInChildren<SpriteText>().Text);

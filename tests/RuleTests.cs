@@ -10,6 +10,11 @@ public class RuleTests : SceneTest {
 		Assert.Equal("(0 to 2)", PersistentObject.GetTimeSinceCreation());
 		Host.Frame(4000);
 		Assert.Equal("(2 to 4)", PersistentObject.GetTimeSinceCreation());
+		// Saved on the reader's clock: time paused is not play time.
+		Time.timeScale = 0;
+		Host.Frame(9000);
+		Profile.Save();
+		Assert.Equal(11000, Profile.PlayTime);
 		Profile.PlayTime = 1e6f;
 		Assert.Equal("(More than 24)", PersistentObject.GetTimeSinceCreation());
 	}

@@ -15,7 +15,7 @@ public class RunTests : SceneTest {
 	static int Lives { get { return LifeManager.Instance.lives; } }
 
 	static GameObject[] Extensions() {
-		return Spawner.All(AvatarChangesManager.Instance.extension.spawnerPrefab.extensionPrefab.gameObject);
+		return System.Array.FindAll(Spawner.All(AvatarChangesManager.Instance.extension.spawnerPrefab.extensionPrefab.gameObject), g => g.active);
 	}
 
 	[Fact]
@@ -74,17 +74,14 @@ public class RunTests : SceneTest {
 
 	[Fact]
 	public void Job10_BootsStomp() {
+		PlayerPrefs.SetInt("BootsEquipped", 1);
+		PlayerPrefs.SetInt("BootsLevel", 3);
 		Character c = Run();
-		Enemy e = Foe(3);
-		AvatarChangesManager.Instance.boots.Active(0);
-		GameObject hit = e.GetComponentInChildren<BootsHit>().gameObject;
-		Assert.False(hit.active);
-		Spawner.Destroy(e.gameObject);
-		Assert.Same(e, Foe(4.5f));
-		Assert.True(hit.active);
+		// An enemy that goes live after the run switched the boots on.
+		Enemy e = Foe(4.5f);
 		Play(0.6f, KeyCode.Space);
 		Assert.False(e.alive || e.gameObject.active);
-		Assert.Equal(10, GameManager.TotalScore);
+		Assert.Equal(30, GameManager.TotalScore);
 		Assert.Equal(3, Lives);
 		// A plain jump is down to 3.3 by now; the stomp bounced it higher.
 		Assert.True(c.transform.position.y > 4.5f);

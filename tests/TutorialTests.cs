@@ -35,7 +35,7 @@ public class TutorialTests : SceneTest {
 		Play(0.6f);
 		Assert.Contains("attack", text.Text);
 		Assert.False(hud.onAttackBlocked);
-		Assert.False(info.isShowing());	// the welcome step ended after its second, hiding the panel
+		Assert.True(info.isShowing());	// the welcome step's timer ended before, and hid nothing of the later steps
 		Play(0.1f, KeyCode.X);
 		Assert.True(hud.onAttackBlocked);
 		Play(1);
@@ -55,5 +55,24 @@ public class TutorialTests : SceneTest {
 		Assert.False(Profile.RunTutorial);
 		Play(1);
 		Assert.False(Tutorial.Running || info.gameObject.active || Scenes.Tutorial.gameObject.active || platform.active);
+	}
+
+	[Fact]
+	public void FlapsStepEndsOnLanding() {
+		Game();
+		Play(0.1f, KeyCode.KeypadEnter);
+		// The jump and attack steps end on their keys, each blocking its event again.
+		Play(0.8f);
+		Play(0.1f, KeyCode.Space);
+		Play(0.6f);
+		Play(0.1f, KeyCode.X);
+		Play(1);
+		GameManager.BlessedStonePicked();
+		Play(1.2f);
+		Assert.Contains("flap", TutorialInfo.Instance.infoText.GetComponent<SpriteText>().Text);
+		Assert.True(HUD.Instance.onAttackBlocked);
+		Play(4);
+		Assert.Equal(Character.Mode.Running, Character.Instance.mode);
+		Assert.False(Profile.RunTutorial || HUD.Instance.onMoveBlocked || HUD.Instance.onAttackBlocked);
 	}
 }
