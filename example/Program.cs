@@ -320,6 +320,11 @@ public static class Scenes {
 		Pause.camera = Briefing.camera = uiCamera;
 		Pause.Mask = Briefing.Mask = mask;
 		Pause.enableSoundButton = sound;
+		foreach(string action in new[] { "Retry", "Quit" }) {
+			UIButton button = Button<UIButton>(Pause.gameObject, action);
+			button.scriptWithMethodToInvoke = Pause;
+			button.methodToInvoke = action;
+		}
 		Pause.helpTransform = Help.transform;
 		Pause.missionsTransform = Briefing.transform;
 		Help.pausePopup = Pause;
@@ -405,7 +410,11 @@ public static class Scenes {
 		string line;
 		while((line = Console.ReadLine()) != null) {
 			line = line.Trim();
-			KeyCode key = line.Length > 0 ? (KeyCode)Enum.Parse(typeof(KeyCode), line, true) : KeyCode.None;
+			KeyCode key = KeyCode.None;
+			if(line.Length > 0 && !Enum.TryParse(line, true, out key)) {
+				Console.WriteLine("Unknown key: " + line);
+				continue;
+			}
 			// The key is held for the first frame of the half second.
 			Host.Press(key);
 			for(int i = 0; i < 25; i++) {

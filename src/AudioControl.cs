@@ -14,11 +14,7 @@ public class AudioControl : MonoBehaviour {
 		instance = this;
 	}
 
-	/// <summary>
-	/// Does nothing if no AudioControl exists.
-	/// </summary>
 	public static void Play (Sound sound) {
-		if(instance)
-			instance.audio.PlayOneShot(instance.clips[(int)sound]);
+		instance.audio.PlayOneShot(instance.clips[(int)sound]);
 	}
 }

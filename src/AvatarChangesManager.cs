@@ -67,8 +67,6 @@ public class AvatarChangesManager : MonoBehaviour {
 	}
 
 	static void Select (EquipInGame part, bool on, EquipmentItemData equip) {
-		if(!part)
-			return;
 		if(on)
 			part.Active(equip.level);
 		else

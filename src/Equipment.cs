@@ -13,19 +13,11 @@ public class Equipment : Invetory
 	}
 
 	override public void Init(string name, string description, string price)
-	{
-		Init(name, description);
-	}
+	{}
 
 	override public void Init(string name, string description)
-	{
-		itemName.Text = name;
-		itemDescription.Text = description;
-	}
+	{}
 
 	override public void Unequip()
-	{
-		((EquipmentItemData)itemData).equipped = false;
-		Profile.Save();
-	}
+	{}
 }

@@ -33,8 +33,7 @@ public class Extension : EquipInGame {
 		if(!base.Desactive())
 			return false;
 		foreach(ExtensionSpawner spawner in spawners)
-			if(spawner)
-				Destroy(spawner.gameObject);
+			Destroy(spawner.gameObject);
 		spawners.Clear();
 		return true;
 	}

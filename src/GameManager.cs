@@ -24,8 +24,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	void Start () {
-		if(character)
-			startX = character.transform.position.x;
+		startX = character.transform.position.x;
 	}
 
 	public static void Pause (bool state) {
@@ -45,8 +44,7 @@ public class GameManager : MonoBehaviour {
 	public static void Play () {
 		Pause(false);
 		HUDConsumableItensControl.Instance.Show();
-		if(AvatarChangesManager.Instance)
-			AvatarChangesManager.Instance.SelectAttackEquip();
+		AvatarChangesManager.Instance.SelectAttackEquip();
 		if(Profile.RunTutorial)
 			Tutorial.Run();
 	}
@@ -65,8 +63,7 @@ public class GameManager : MonoBehaviour {
 
 	public static void CharacterHit (Enemy enemy) {
 		LifeManager.Instance.lives--;
-		if(Instance.visualHit)
-			Instance.visualHit.gameObject.active = true;
+		Instance.visualHit.gameObject.active = true;
 
 		if(LifeManager.Instance.lives > 0)
 			return;

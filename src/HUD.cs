@@ -24,8 +24,6 @@ public class HUD : MonoBehaviour {
 	}
 
 	void Listen (ControlButton button, bool move) {
-		if(!button)
-			return;
 		button.OnPress += delegate { Raise(move, true); };
 		button.OnRelease += delegate { Raise(move, false); };
 	}
@@ -100,7 +98,7 @@ public class HUD : MonoBehaviour {
 
 	static void Enable (Component[] parts, bool on) {
 		foreach(Component part in parts)
-			if(part && part.collider)
+			if(part.collider)
 				part.collider.enabled = on;
 	}
 }

@@ -26,7 +26,8 @@ public class EffectTests : SceneTest {
 		ping.changedMaterial = m;
 		ping.colorNameInShader = "_Color";
 		ping.firstColor = Color.red;
-		ping.secondColor = Color.blue;
+		Color blue = new Color(0, 0, 1, 1);
+		ping.secondColor = blue;
 		ping.lerpSpeed = 50;
 		ShaderVisualMod glow = fx.AddComponent<ShaderVisualMod>();
 		glow.Character = Character.Instance.meshs.running;
@@ -34,9 +35,9 @@ public class EffectTests : SceneTest {
 		Scenes.Live();
 		Host.Frame(0.02f);
 		Assert.Same(m, fx.renderer.material);
-		Assert.Equal(Color.red, m.color);
+		Assert.Equal(Color.red, m.GetColor("_Color"));
 		Host.Frame(0.02f);
-		Assert.Equal(Color.blue, m.color);
+		Assert.Equal(blue, m.GetColor("_Color"));
 
 		AvatarChangesManager changes = AvatarChangesManager.Instance;
 		TextureVisualMod skin = (TextureVisualMod)changes.visualMods[0];
@@ -47,7 +48,7 @@ public class EffectTests : SceneTest {
 		Assert.Same(skin.NewTexture, hero.mainTexture);
 		Assert.Same(glow.NewShader, hero.shader);
 		Assert.False(fx.active);
-		Assert.Equal(Color.white, m.color);
+		Assert.Equal(Color.white, m.GetColor("_Color"));
 		Play(4.1f);
 		Assert.Null(hero.mainTexture);
 		Assert.Same(plain, hero.shader);

@@ -99,13 +99,16 @@ public class HudTests : SceneTest {
 		Assert.False(p.enableSoundButton.gameObject.active || On(p.actionButton));
 		PauseControl.UnpauseByOpenGift();
 		Assert.False(GameManager.isPaused());
-		p.SendMessage("Retry");
+		Play(0.1f, KeyCode.Escape);
+		Pointer(p.transform.FindChild("Retry").GetComponent<UIButton>(), POINTER_INFO.INPUT_EVENT.TAP);
+		Play(0.02f);
 		Assert.False(p);
 		Assert.Equal("GameScene", Application.loadedLevelName);
 		Assert.True(Scenes.Pause);
-		Host.Frame(0.02f);
+		Play(0.02f, KeyCode.Escape);
 		GameManager.ForcePause(true);
-		Scenes.Pause.SendMessage("Quit");
+		Pointer(Scenes.Pause.transform.FindChild("Quit").GetComponent<UIButton>(), POINTER_INFO.INPUT_EVENT.TAP);
+		Play(0.02f);
 		Assert.Equal("StartMenuScene", Application.loadedLevelName);
 		Assert.Equal(1, Time.timeScale);
 	}

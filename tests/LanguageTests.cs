@@ -69,7 +69,7 @@ public class LanguageTests : SceneTest {
 		// Text 4 wide, room 1.6.
 		Assert.Equal(0.4f, button.spriteText.transform.localScale.x, 4);
 		Assert.Equal(new[] { white + "On", Color.red + "Off" }, toggle.stateLabels);
-		Assert.Equal(new[] { new Vector3(1, 2, 0), 2 * Vector3.one, Vector3.zero }, new[] { moved.transform.position, moved.transform.localScale, kept.transform.position });
+		Assert.Equal(new[] { new Vector3(1, 2, 0), new Vector3(2, 2, 2), Vector3.zero }, new[] { moved.transform.position, moved.transform.localScale, kept.transform.position });
 	}
 
 	[Fact]

@@ -81,7 +81,7 @@ public class MenuTests : SceneTest {
 		boots = Data<EquipmentItemData>(inventory, "Boots", 1250);
 		boots.group = ItemData.ItemGroup.Boots;
 		Data<ItemData>(inventory, "FacebookFreeItem", 0);
-		Scenes.Add<Camera>(null, "Camera").transform.position = -10 * Vector3.forward;
+		Scenes.Add<Camera>(null, "Camera").transform.position = new Vector3(0, 0, -10);
 		// Made before the list, so the entries are its scene items when it lays them out.
 		InventoryEquipmentManager manager = Scenes.Add<InventoryEquipmentManager>(null, "Manager");
 		UIScrollList list = Scenes.Add<UIScrollList>(null, "List");
@@ -117,7 +117,7 @@ public class MenuTests : SceneTest {
 		Host.Prefab(entry).SetActiveRecursively(true);
 
 		GameObject equip = Scenes.New("Equip", null);
-		equip.transform.position = 3 * Vector3.up;
+		equip.transform.position = new Vector3(0, 3, 0);
 		equip.AddComponent<UIListItem>();
 		equip.AddComponent<BoxCollider>();
 		equip.AddComponent<Equipment>().itemData = boots;

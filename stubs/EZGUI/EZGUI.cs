@@ -122,7 +122,6 @@ public class UIStateToggleBtn : AutoSpriteControlBase {
 	public float delay;
 	int cur;
 
-	public int StateNum { get { return cur; } }
 	public string StateName { get { return cur < states.Length ? states[cur] : ""; } }
 
 	public void SetToggleState (int s) {

@@ -10,10 +10,6 @@ public class UISprite : MonoBehaviour {
 }
 
 public class TweenColor : MonoBehaviour {
-	public Color from = Color.white, to = Color.white, color = Color.white;
-	public float duration = 1;
-
-	void Update () { color = Color.Lerp(from, to, Mathf.PingPong(Time.realtimeSinceStartup / duration, 1)); }
 }
 
 public static class NGUITools {

@@ -6,7 +6,6 @@ namespace UnityEngine {
 	public class AndroidJavaObject : IDisposable {
 		public static List<string> calls = new List<string>();
 		public string className;
-		public bool disposed;
 
 		public AndroidJavaObject (string className, params object[] args) { this.className = className; }
 
@@ -14,15 +13,15 @@ namespace UnityEngine {
 
 		public T GetStatic<T> (string fieldName) { return (T)(object)new AndroidJavaObject(className + "." + fieldName); }
 
-		public void Dispose () { disposed = true; }
+		public void Dispose () { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject {
 		public AndroidJavaClass (string className) : base(className) { }
 	}
 
-	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
-	public enum FullScreenMovieScalingMode { None, AspectFit, AspectFill, Fill }
+	public enum FullScreenMovieControlMode { Hidden = 3 }
+	public enum FullScreenMovieScalingMode { AspectFill = 2 }
 
 	public static class Handheld {
 		public static string playedMovie;

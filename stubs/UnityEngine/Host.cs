@@ -14,7 +14,6 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>(), prefabs = new List<GameObject>();
 		internal static List<Coroutine> cos = new List<Coroutine>();
 		internal static List<Inv> invokes = new List<Inv>();
-		internal static List<KeyValuePair<Object, float>> timed = new List<KeyValuePair<Object, float>>();
 		internal static List<AsyncOperation> loads = new List<AsyncOperation>();
 		internal static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		static HashSet<(Collider, Collider)> pairs = new HashSet<(Collider, Collider)>();
@@ -48,7 +47,6 @@ namespace UnityEngine
 				if (!i.m) invokes.Remove(i);
 				else if (i.frame < frame && Time.time >= i.at && invokes.Contains(i)) { if (i.rate >= 0) i.at += i.rate; else invokes.Remove(i); Call(i.m, i.n); }
 			}
-			foreach (var t in timed.ToArray()) if (Time.time >= t.Value) { timed.Remove(t); Kill(t.Key); }
 			inFrame = false;
 			Input.down.Clear();
 			for (int b = 0; b < 3; b++) Input.md[b] = Input.mu[b] = false;
@@ -75,7 +73,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (var g in objects.Concat(prefabs)) { g.dead = true; foreach (var c in g.comps) c.dead = true; }
-			objects.Clear(); prefabs.Clear(); cos.Clear(); invokes.Clear(); timed.Clear(); loads.Clear(); scenes.Clear(); pairs.Clear(); Logs.Clear();
+			objects.Clear(); prefabs.Clear(); cos.Clear(); invokes.Clear(); loads.Clear(); scenes.Clear(); pairs.Clear(); Logs.Clear();
 			frame = 0; inFrame = false; pending = null;
 			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0; Time.timeScale = 1;
 			Input.held.Clear(); Input.down.Clear(); Input.mb = new bool[3]; Input.md = new bool[3]; Input.mu = new bool[3];

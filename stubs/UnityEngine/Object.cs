@@ -21,7 +21,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object o) { return Host.Clone(o, null); }
 		public static Object Instantiate(Object o, Vector3 p, Quaternion r) { return Host.Clone(o, p); }
 		public static void Destroy(Object o) { Host.Kill(o); }
-		public static void Destroy(Object o, float t) { if (t <= 0) Host.Kill(o); else Host.timed.Add(new KeyValuePair<Object, float>(o, Time.time + t)); }
 		public static void DontDestroyOnLoad(Object o) { (o as GameObject ?? ((Component)o).gameObject).keep = true; }
 		public static Object FindObjectOfType(Type t) { return FindObjectsOfType(t).FirstOrDefault(); }
 		public static Object[] FindObjectsOfType(Type t)
@@ -40,7 +39,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform;
 		public GameObject gameObject { get { return this; } }
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) { this.name = name; transform = new Transform(); Attach(transform); Host.objects.Add(this); }
 		internal void Attach(Component c) { c.go = this; comps.Add(c); }
 		internal bool Live { get { return !dead && own && scene; } }
@@ -60,8 +58,6 @@ namespace UnityEngine
 		public T GetComponent<T>() { return comps.OfType<T>().FirstOrDefault(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return Tree().SelectMany(g => g.comps).OfType<T>().ToArray(); }
-		public void SendMessage(string m) { Host.Broadcast(this, m, null, false); }
-		public void SendMessage(string m, object v) { Host.Broadcast(this, m, v, true); }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
@@ -79,14 +75,10 @@ namespace UnityEngine
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public Renderer renderer { get { return go.renderer; } }
 		public Collider collider { get { return go.collider; } }
-		public Animation animation { get { return go.animation; } }
 		public AudioSource audio { get { return go.audio; } }
-		public Component GetComponent(Type t) { return go.GetComponent(t); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-		public void SendMessage(string m) { go.SendMessage(m); }
-		public void SendMessage(string m, object v) { go.SendMessage(m, v); }
 	}
 
 	public class Behaviour : Component
@@ -101,11 +93,10 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string m, object v = null) { return Host.Run(this, Host.Call(this, m, v, v != null) as IEnumerator); }
 		public void Invoke(string m, float t) { InvokeRepeating(m, t, -1); }
 		public void InvokeRepeating(string m, float t, float rate) { Host.invokes.Add(new Host.Inv { m = this, n = m, at = Time.time + t, rate = rate, frame = Host.frame }); }
-		public void CancelInvoke() { Host.invokes.RemoveAll(i => i.m == this); }
 		public void CancelInvoke(string m) { Host.invokes.RemoveAll(i => i.m == this && i.n == m); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Vector3 lp, ls = Vector3.one;
 		internal Transform p;
@@ -121,10 +112,8 @@ namespace UnityEngine
 			get { return p; }
 			set { Vector3 w = position, s = lossyScale; if (p) p.ch.Remove(this); p = value; if (p) p.ch.Add(this); position = w; ls = p ? Vector3.Div(s, p.lossyScale) : s; }
 		}
-		public IEnumerator GetEnumerator() { return ch.ToList().GetEnumerator(); }
 		public Vector3 TransformPoint(Vector3 v) { var w = lp + Vector3.Scale(ls, v); return p ? p.TransformPoint(w) : w; }
 		public Vector3 InverseTransformPoint(Vector3 w) { return Vector3.Div((p ? p.InverseTransformPoint(w) : w) - lp, ls); }
-		public void Translate(Vector3 v) { position += v; }
 		public void Translate(float x, float y, float z) { position += new Vector3(x, y, z); }
 		public Transform FindChild(string path)
 		{

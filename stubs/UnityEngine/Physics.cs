@@ -61,10 +61,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance = Mathf.Infinity) { RaycastHit h; return Cast(origin, direction, distance, out h); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance = Mathf.Infinity) { return Cast(origin, direction, distance, out hit); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance = Mathf.Infinity) { return Cast(ray.origin, ray.direction, distance, out hit); }
-		public static bool Linecast(Vector3 start, Vector3 end) { RaycastHit h; return Linecast(start, end, out h); }
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit) { return Cast(start, end - start, (end - start).magnitude, out hit); }
 		/// <summary>Nearest solid box whose surface the ray meets within the distance (slab test); boxes holding the origin are skipped.</summary>
 		static bool Cast(Vector3 o, Vector3 d, float dist, out RaycastHit hit)

@@ -43,8 +43,8 @@ namespace UnityEngine
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int loadedLevel { get; internal set; } = -1;
 		static string data = Path.Combine(Path.GetTempPath(), "unity-standin-" + Environment.ProcessId);
-		/// <summary>Folder of the PlayerPrefs file; setting it drops the prefs held in memory (they reload from the new folder).</summary>
-		public static string persistentDataPath { get { return data; } set { data = value; PlayerPrefs.d = null; } }
+		/// <summary>Folder of the PlayerPrefs file.</summary>
+		public static string persistentDataPath { get { return data; } }
 		/// <summary>Destroys the scene's objects except those kept by DontDestroyOnLoad, runs the builder registered by Host.Scene, then sends OnLevelWasLoaded.
 		/// Called by a script, it takes effect once that frame's scripts have run, as Unity's does; called by the host, at once.</summary>
 		public static void LoadLevel(string name)
@@ -160,11 +160,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		KeypadEnter = 271, UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12
+		None = 0, Escape = 27, Space = 32, A = 97, X = 120, KeypadEnter = 271, UpArrow = 273, F1 = 282, F2, F3, F4
 	}
 	public enum SystemLanguage
 	{

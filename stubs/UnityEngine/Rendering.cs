@@ -13,7 +13,6 @@ namespace UnityEngine
 		public Material sharedMaterial { get { return mats.Length > 0 ? mats[0] : null; } set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; } }
 		/// <summary>The renderer's material (one is made on first use when none was set); shared, not copied.</summary>
 		public Material material { get { return sharedMaterial ?? (sharedMaterial = new Material(Shader.Find("Diffuse"))); } set { sharedMaterial = value; } }
-		public Material[] materials { get { return mats; } set { mats = value; } }
 		/// <summary>World box: the mesh's bounds (else a unit box) through the transform; a set value then follows the object's moves.</summary>
 		public Bounds bounds
 		{
@@ -33,7 +32,6 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		public Mesh sharedMesh;
-		public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh()); } set { sharedMesh = value; } }
 	}
 	public class Mesh : Object { public Bounds bounds; }
 
@@ -43,9 +41,7 @@ namespace UnityEngine
 		public Texture mainTexture;
 		Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Material(Shader shader) { this.shader = shader; name = shader ? shader.name : ""; }
-		public Material(Material m) { shader = m.shader; mainTexture = m.mainTexture; colors = new Dictionary<string, Color>(m.colors); name = m.name; }
 		public Material(string name) { this.name = name; }
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		/// <summary>A colour never set reads as white, a shader's usual default.</summary>
 		public Color GetColor(string n) { Color c; return colors.TryGetValue(n, out c) ? c : Color.white; }
 		public void SetColor(string n, Color c) { colors[n] = c; }
@@ -82,21 +78,17 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		/// <summary>The clip last asked to play (stand-in record for hosts).</summary>
-		public string lastPlayed;
-		public bool Play(string clip) { lastPlayed = clip; return true; }
+		public bool Play(string clip) { return true; }
 	}
 
 	public class AudioClip : Object { }
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		/// <summary>Every clip played, oldest first (stand-in record for hosts).</summary>
-		public List<AudioClip> played = new List<AudioClip>();
 		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = clip; played.Add(clip); }
+		public void Play() { isPlaying = clip; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { played.Add(c); }
+		public void PlayOneShot(AudioClip c) { }
 	}
 	public class AudioListener : Behaviour { public static float volume = 1; }
 
