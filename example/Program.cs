@@ -361,7 +361,7 @@ public static class Scenes {
 			Box("Attack", steps, new Vector3(13, 1.5f, 0), new Vector3(1, 4, 4), true).AddComponent<AttackTutorialTrigger>(),
 			Box("Flaps", steps, new Vector3(18, 1.5f, 0), new Vector3(1, 4, 4), true).AddComponent<FlapsTutorialTrigger>()
 		};
-		// The welcome ends before the jump step, half a second's run on, shows its own prompt.
+		// The welcome ends before the jump step (half a second's run on) shows its own prompt.
 		((SimpleTutorialTrigger)triggers[0]).time = 0.4f;
 		foreach(TutorialTrigger trigger in triggers) {
 			trigger.textKey = "Tutorial" + trigger.name;
