@@ -35,6 +35,7 @@ public class InventoryEquipmentManager : MonoBehaviour
 			entries.Add(item);
 			list.sceneItems[i] = item.gameObject;
 		}
+		list.enabled = true;
 		UpdateList();
 	}
 

@@ -82,9 +82,9 @@ public class MenuTests : SceneTest {
 		boots.group = ItemData.ItemGroup.Boots;
 		Data<ItemData>(inventory, "FacebookFreeItem", 0);
 		Scenes.Add<Camera>(null, "Camera").transform.position = new Vector3(0, 0, -10);
-		// Made before the list, so the entries are its scene items when it lays them out.
-		InventoryEquipmentManager manager = Scenes.Add<InventoryEquipmentManager>(null, "Manager");
 		UIScrollList list = Scenes.Add<UIScrollList>(null, "List");
+		list.enabled = false;
+		InventoryEquipmentManager manager = Scenes.Add<InventoryEquipmentManager>(null, "Manager");
 		list.gameObject.AddComponent<UIScrollListTapCheck>();
 		GameObject p = Scenes.New("Popup", null);
 		popup = p.AddComponent<Popup>();
