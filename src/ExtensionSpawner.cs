@@ -34,6 +34,7 @@ public class ExtensionSpawner : MonoBehaviour
 
 		foreach (var currentExtension in currentExtensions)
 			Spawner.Destroy(currentExtension);
+		spawned = false;
 	}
 
 	IEnumerator Spawn()
@@ -46,8 +47,6 @@ public class ExtensionSpawner : MonoBehaviour
 			yield break;
 		}
 
-		spawned = true;
-		
 		Vector3[] extPositions = new Vector3[2];
 		extPositions[0] = platform.WorldBegin();
 		// Each piece is pushed outward by half its width so that it joins the platform edge
@@ -66,6 +65,7 @@ public class ExtensionSpawner : MonoBehaviour
 		
 		currentExtensions[0] = Spawner.Spawn(extensionPrefab.gameObject, extPositions[0], extensionPrefab.transform.rotation);
 		currentExtensions[1] = Spawner.Spawn(extensionPrefab.gameObject, extPositions[1], extensionPrefab.transform.rotation);
+		spawned = true;
 	}
 
 	public void Initialize(Platform platform)

@@ -25,6 +25,7 @@ public class FlapsTutorialTrigger : TutorialTrigger {
     
     protected override void RemoveEvent() {
         HUD.OnMoveButtonAction -= OnMovePress;
+        Transforming.OnExitFlyingMode -= OnExitFlying;
     }
     
     protected void OnMovePress(bool pressed) {

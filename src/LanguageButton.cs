@@ -59,9 +59,7 @@ public class LanguageButton : LanguageText
 				}
 			}
 
-			// Appends rather than assigns, so calling it again adds the colour and text a second
-			// time. Init's guard stops that from happening through Init.
-			uiButton.stateLabels[i] += color + spriteText.text;
+			uiButton.stateLabels[i] = color + spriteText.text;
 
 			if(i == 0)
 				spriteText.SetColor(color);

@@ -77,9 +77,6 @@ public class LanguageManager : MonoBehaviour {
 		string[] splitLanguages = lines[0].Split(',');
 		List<SystemLanguage> languages = new List<SystemLanguage>();
 		for (int i = 1; i < splitLanguages.Length; i++) {
-			// Language names also become keys here, so a text key equal to a language name is
-			// reported as a duplicate.
-			texts.Add(splitLanguages[i], new Dictionary<SystemLanguage, string>());
 			SystemLanguage language = (SystemLanguage) Enum.Parse(typeof(SystemLanguage), splitLanguages[i]);
 			languages.Add(language);
 		}

@@ -27,9 +27,8 @@ public class LanguageToogleButton : LanguageButton {
 				break;
 			}
 			
-			// Appends to the existing state label rather than replacing it; the colour goes before
-			// the text.
-			toggleButton.stateLabels[i] += color + text;
+			// The colour goes before the text.
+			toggleButton.stateLabels[i] = color + text;
 			if (i == 0) spriteText.SetColor(color);
 		}
 	}

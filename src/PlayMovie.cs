@@ -19,7 +19,7 @@ public class PlayMovie : MonoBehaviour
 		else
 		{
 			Debug.Log("UNITY: Playing movie");
-			Handheld.PlayFullScreenMovie(movieName+".m4v", Color.white, FullScreenMovieControlMode.Hidden, FullScreenMovieScalingMode.AspectFill);
+			Handheld.PlayFullScreenMovie(movieName+".m4v", bgColor, mode, FullScreenMovieScalingMode.AspectFill);
 			
 			StartCoroutine(WaitAndLoad());
 		}

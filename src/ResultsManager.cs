@@ -93,7 +93,7 @@ public class ResultsManager : MonoBehaviour {
 	{
 		Debug.Log("ResultsManager.PlayAgain");
 
-		// The handler is added on every call, so pressing twice registers LoadGame twice.
+		offerItemPopup.OnClose -= LoadGame;
 		offerItemPopup.OnClose += LoadGame;
 		offerItemPopup.TryToOpen();
 	}

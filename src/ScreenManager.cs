@@ -33,11 +33,9 @@ public class ScreenManager : MonoBehaviour {
 	
 	
 	void OnDisable() {
-		// Cleared even when this object has no screen name, which can wipe a screen set by another
-		// manager.
-		currentScreen = string.Empty;
-		
 		if (!string.IsNullOrEmpty(screen)) {
+			currentScreen = string.Empty;
+			
 			if (OnScreenClosed != null) {
 				OnScreenClosed(screen);
 			}
@@ -46,9 +44,9 @@ public class ScreenManager : MonoBehaviour {
 	
 	public static void ScreenChanged(string screen) {
 		
+		currentScreen = screen;
+		
 		if (OnScreenChanged != null) {
-			// The current screen is only updated when someone listens to OnScreenChanged.
-			currentScreen = screen;
 			OnScreenChanged(screen);
 		}
 	}

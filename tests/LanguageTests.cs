@@ -44,11 +44,13 @@ public class LanguageTests : SceneTest {
 		button.width = 2;
 		button.height = 10;
 		button.spriteText = Text(button.gameObject, "Label", font);
+		// Labels typed in the editor are replaced.
+		button.stateLabels[0] = "Play";
 		LanguageButton lb = button.gameObject.AddComponent<LanguageButton>();
 		lb.textKey = "On";
 		lb.colors = new[] { new LanguageButton.ColorChange { stateLabel = 1, color = Color.red } };
 		UIStateToggleBtn toggle = Scenes.Add<UIStateToggleBtn>(null, "Toggle");
-		toggle.stateLabels = new[] { "", "" };
+		toggle.stateLabels = new[] { "On", "Off" };
 		toggle.spriteText = Text(toggle.gameObject, "Label", font);
 		LanguageToogleButton lt = toggle.gameObject.AddComponent<LanguageToogleButton>();
 		lt.textKey = "On";
