@@ -26,8 +26,7 @@ public class BootsHit : MonoBehaviour
 
 	public void Initialize()
 	{
-		var parent = transform.parent;
-		enemy = parent.GetComponent<Enemy>();
+		enemy = transform.parent.GetComponent<Enemy>();
 		characterHit = enemy.characterHit.GetComponent<CharacterHit>();
 	}
 }

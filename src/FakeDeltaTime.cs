@@ -84,14 +84,14 @@ public class FakeDeltaTime : MonoBehaviour {
 	}
 	
 	protected static void InitInvoke(MonoBehaviour objRequest, string methodName, float time, bool repeating) {
-		InvokeRequest lvRequest = new InvokeRequest();
-		lvRequest.methodName = methodName;
-		lvRequest.objRequest = objRequest;
-		lvRequest.time = time;
-		lvRequest.repeating = repeating;
-		lvRequest.initTime = Time.realtimeSinceStartup;
+		InvokeRequest request = new InvokeRequest();
+		request.methodName = methodName;
+		request.objRequest = objRequest;
+		request.time = time;
+		request.repeating = repeating;
+		request.initTime = Time.realtimeSinceStartup;
 		// Throws if no FakeDeltaTime exists in the scene, since Instance is then null.
-		Instance.invokes.Add(lvRequest);
+		Instance.invokes.Add(request);
 	}
 
 	public static void Invoke(MonoBehaviour objRequest, string methodName, float time) {

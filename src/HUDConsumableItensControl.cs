@@ -192,11 +192,11 @@ public class HUDConsumableItensControl : MonoBehaviour {
 	}
 	
 	private void AlignItems() {
-		int num = visibleItems.Count;
+		int count = visibleItems.Count;
 		float dist = Screen.width * buttonDistance;
 		// Spaces items dist apart, centered on this object. For example, 3 items with dist 100 sit
 		// at -100, 0 and 100.
-		float leftPos = -((num - 1) * dist / 2);
+		float leftPos = -((count - 1) * dist / 2);
 		
 		float posX = leftPos;
 		foreach(HUDConsumableItem item in visibleItems) {

@@ -19,7 +19,7 @@ public class MissionsManager : MonoBehaviour
 		for (int i = 0; i < missions.Count; ++i)
 		{
 			Mission mission = missions[i];
-			GameObject obj = (GameObject)Spawner.Spawn(prefab, Vector3.zero, Quaternion.identity);
+			GameObject obj = Spawner.Spawn(prefab, Vector3.zero, Quaternion.identity);
 			
 			UIMission uimission = obj.GetComponent<UIMission>();
 			

@@ -38,7 +38,7 @@ public class PersistentObject : MonoBehaviour
 	{
 		// (current time - initial time)
 		// (sum of seconds in this run + seconds of previous sections) 
-		ulong hours = (ulong)((float)Profile.PlayTime + (Time.time - Profile.lastSaveTime));
+		ulong hours = (ulong)(Profile.PlayTime + (Time.time - Profile.lastSaveTime));
 
 		// Makes the conversion to hour
 		hours /= 3600;
@@ -53,6 +53,6 @@ public class PersistentObject : MonoBehaviour
 		elements.Add("(12 to 24)", 24);
 		elements.Add("(More than 24)", float.MaxValue);
 
-		return NumberGroups.Get(elements, (float)hours);
+		return NumberGroups.Get(elements, hours);
 	}
 }
