@@ -8,7 +8,7 @@ public class BuyTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job09_Invincibility() {
+	public void Invincibility() {
 		PlayerPrefs.SetInt("BirdCount", 0);
 		StartRun();
 		Buy b = Buy.instance;
@@ -35,7 +35,7 @@ public class BuyTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job09_ShopPanel() {
+	public void ShopPanel() {
 		StartRun();
 		Buy b = Buy.instance;
 		b.OpenGiftPanelInGame();

@@ -8,7 +8,7 @@ public class EffectTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job18_VisualEffects() {
+	public void VisualEffects() {
 		StartRun();
 		Material hero = Character.Instance.meshs.running.renderer.material;
 		GameManager.CharacterHit(null);
@@ -55,7 +55,7 @@ public class EffectTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job19_RealTimeWhilePaused() {
+	public void RealTimeWhilePaused() {
 		Game();
 		Tick once = Scenes.Add<Tick>(null, "Once"), every = Scenes.Add<Tick>(null, "Every"), gone = Scenes.Add<Tick>(null, "Gone");
 		Scenes.Live();

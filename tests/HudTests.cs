@@ -16,7 +16,7 @@ public class HudTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job02_MissionBriefing() {
+	public void MissionBriefing() {
 		PlayerPrefs.SetInt("BirdCount", 0);
 		PlayerPrefs.SetInt("MissionMissionRun2000", 1);
 		Game();
@@ -39,7 +39,7 @@ public class HudTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job03_HudButtonsAndKeys() {
+	public void HudButtonsAndKeys() {
 		StartRun();
 		Play(0.5f);
 		List<string> log = new List<string>();
@@ -79,7 +79,7 @@ public class HudTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job04_PauseMenu() {
+	public void PauseMenu() {
 		StartRun();
 		PauseControl p = Scenes.Pause;
 		Play(0.1f, KeyCode.Escape);
@@ -130,7 +130,7 @@ public class HudTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job05_HelpOverlay() {
+	public void HelpOverlay() {
 		StartRun();
 		HelpPopupControl h = Scenes.Help;
 		Transform fly = h.transform.FindChild("flyHelp"), terrain = h.transform.FindChild("terrainHelp");
@@ -153,7 +153,7 @@ public class HudTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job06_ConsumableItems() {
+	public void ConsumableItems() {
 		StartRun();
 		Play(1);
 		Assert.True(Shown(Items.extraLife) && Shown(Items.startingBoost1));

@@ -33,7 +33,7 @@ public class LanguageTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job01_LocalisedText() {
+	public void LocalisedText() {
 		Application.systemLanguage = SystemLanguage.French;
 		Manager();
 		LanguageText flaps = Key("TutorialFlaps");

@@ -36,7 +36,7 @@ public class MenuTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job13_ResultsScreen() {
+	public void ResultsScreen() {
 		Run();
 		ResultsManager r = Scenes.Results;
 		Is("600 40 600 490 True True True False", r.meters.Text, r.collected.Text, r.bestRun.Text, r.totalCoins.Text, r.newBest.gameObject.active, Mark(r.mission1), r.mission1.coins.active, Mark(r.mission2));
@@ -144,7 +144,7 @@ public class MenuTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job14_Store() {
+	public void StoreBuyAndEquip() {
 		UIScrollList list = Store(2000);
 		Tap(1);
 		Is("True True False Boots 1,250 Stomp on enemies to defeat them and earn bonus coins.", popup.gameObject.active, buy.gameObject.active, list.touchScroll, popup.itemName.Text, popup.itemPrice.Text, popup.fullDescription.GetComponent<SpriteText>().Text);
@@ -170,7 +170,7 @@ public class MenuTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job15_MissionsList() {
+	public void MissionsList() {
 		PlayerPrefs.SetInt("MissionMissionRun2000", 1);
 		GameResult.Distance = 600;
 		Language();
@@ -225,7 +225,7 @@ public class MenuTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job16_StartUpAndSceneFlow() {
+	public void StartUpAndSceneFlow() {
 		AudioClip menu = new AudioClip();
 		Launch(RuntimePlatform.Android, menu);
 		AudioSource music = BackgroundMusic.Instance.audio;

@@ -5,7 +5,7 @@ using Xunit;
 
 public class RuleTests : SceneTest {
 	[Fact]
-	public void Job24_PlayTimeBuckets() {
+	public void PlayTimeBuckets() {
 		Profile.PlayTime = 7000;
 		Assert.Equal("(0 to 2)", PersistentObject.GetTimeSinceCreation());
 		Host.Frame(4000);
@@ -29,7 +29,7 @@ public class RuleTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job25_PlatformChoiceWeights() {
+	public void PlatformChoiceWeights() {
 		Host.Seed(7);
 		PlatformSelector.PositionWeight position = new PlatformSelector.PositionWeight { up = 2, down = 1, far = 1 };
 		PlatformSelector.SizeWeight size = new PlatformSelector.SizeWeight { largest = 1, smallest = 3 };
@@ -63,7 +63,7 @@ public class RuleTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job26_SettingsFile() {
+	public void SettingsFile() {
 		string path = Path.GetTempFileName();
 		Ini.IniFile ini = new Ini.IniFile(path);
 		ini.IniWriteValue("Sound", "Volume", "0.5");
@@ -79,7 +79,7 @@ public class RuleTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job27_InitialPlatformPickups() {
+	public void InitialPlatformPickups() {
 		StartRun();
 		GameObject start = Scenes.New("Start", null);
 		start.transform.position = new Vector3(100, 0, 0);

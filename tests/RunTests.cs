@@ -19,7 +19,7 @@ public class RunTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job07_StartingBoost() {
+	public void StartingBoostFlight() {
 		Character c = Run();
 		float x = c.transform.position.x;
 		AvatarChangesManager.EnableStartingBoost(1);
@@ -33,7 +33,7 @@ public class RunTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job08_BirdTransformation() {
+	public void BirdTransformation() {
 		Character c = Run();
 		Transform item = HUDConsumableItensControl.Instance.extraLife.transform;
 		Buy.instance.Bird();
@@ -54,7 +54,7 @@ public class RunTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job10_EnemyHitEndsRun() {
+	public void EnemyHitEndsRun() {
 		Run();
 		Foe(3);
 		Play(0.5f);
@@ -73,7 +73,7 @@ public class RunTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job10_BootsStomp() {
+	public void BootsStomp() {
 		PlayerPrefs.SetInt("BootsEquipped", 1);
 		PlayerPrefs.SetInt("BootsLevel", 3);
 		Character c = Run();
@@ -88,7 +88,7 @@ public class RunTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job10_WeaponHitOncePerOverlap() {
+	public void WeaponHitOncePerOverlap() {
 		WeaponHit w = Scenes.Add<WeaponHit>(Run().gameObject, "Weapon");
 		w.gameObject.AddComponent<BoxCollider>().isTrigger = true;
 		w.transform.localPosition = Vector3.zero;
@@ -124,7 +124,7 @@ public class RunTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job11_PlatformExtensions() {
+	public void PlatformExtensions() {
 		Character c = Run(1);
 		GameManager.Score(10);
 		// Past x 30 a platform (70 to 110) comes live with an extension at each end.
@@ -164,7 +164,7 @@ public class RunTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job21_UpCheckerResetsCamera() {
+	public void UpCheckerResetsCamera() {
 		Character c = Run();
 		Transform cam = CameraRunning.Instance.myTransform;
 		c.transform.position += new Vector3(0, 20, 0);
@@ -177,7 +177,7 @@ public class RunTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job23_LifeIcons() {
+	public void LifeIcons() {
 		Run();
 		string icons = "";
 		Foe(3);

@@ -12,7 +12,7 @@ public class ScreenTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job17_LayoutToScreen() {
+	public void LayoutToScreen() {
 		Screen.width = 1920;
 		Screen.height = 1280;
 		Transform a = Scenes.New("A", null).transform;
@@ -53,7 +53,7 @@ public class ScreenTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job20_ScreenshotOnA() {
+	public void ScreenshotOnA() {
 		Scenes.Add<Screenshot>(null, "Screenshot");
 		Scenes.Live();
 		Play(0.1f);
@@ -65,7 +65,7 @@ public class ScreenTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job22_ScreenManagerEvents() {
+	public void ScreenManagerEvents() {
 		string log = "";
 		ScreenManager.OnScreenOpened += s => log += "+" + s;
 		ScreenManager.OnScreenClosed += s => log += "-" + s;

@@ -3,7 +3,7 @@ using Xunit;
 
 public class TutorialTests : SceneTest {
 	[Fact]
-	public void Job12_Tutorial() {
+	public void TutorialSteps() {
 		Game();
 		UIStateToggleBtn toggle = Scenes.Tutorial.button;
 		Assert.Equal("On", toggle.StateName);
